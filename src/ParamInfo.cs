@@ -1,0 +1,37 @@
+namespace RentaLin
+{
+    /// <summary>
+    /// Name and number of a scanner parameter; ParamValue holds -1 until it is set.
+    /// </summary>
+    public class ParamInfo
+    {
+        private string _Parameter;
+        private int _ParamNumber;
+        private int _ParamValue;
+       
+        public ParamInfo(string Par, int Num)
+        {
+            _Parameter = Par;
+            _ParamNumber = Num;
+            _ParamValue = -1;
+        }
+
+        public string Parameter
+        {
+            get { return _Parameter; }
+            set { _Parameter = value; }
+        }
+
+        public int ParamNumber
+        {
+            get { return _ParamNumber; }
+            set { _ParamNumber = value; }
+        }
+
+        public int ParamValue
+        {
+            get { return _ParamValue; }
+            set { _ParamValue = value; }
+        }
+    }
+}

@@ -268,7 +268,7 @@ namespace RentaLin
                             // plus sleutelId}/{MD5 of companycode}, and companycode may be empty.
                             var verbindingscode = CalculateMD5Hash(verbinding + sleutelId);
                             var debcode = CalculateMD5Hash(companycode);
-                            Process.Start(string.Format("{0}/Bestellijst/{1}/{2}", serviceuri, verbindingscode, debcode));
+                            Openen(string.Format("{0}/Bestellijst/{1}/{2}", serviceuri, verbindingscode, debcode));
                         }
                     }
                 }
@@ -457,7 +457,23 @@ namespace RentaLin
 
         private void buttonOpenLog_Click(object sender, EventArgs e)
         {
-            Process.Start(Path.Combine(Path.GetTempPath(), "LantelixPortalScanAppLog.txt"));
+            Openen(Path.Combine(Path.GetTempPath(), "LantelixPortalScanAppLog.txt"));
+        }
+
+        /// <summary>
+        /// Opens a url or file in its default program. Mono on Linux does not hand these on to
+        /// xdg-open itself (mono/mono#19836), so there xdg-open is started directly.
+        /// </summary>
+        private static void Openen(string doel)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + doel + "\"");
+            }
+            else
+            {
+                Process.Start(doel);
+            }
         }
 
         private void FormSettings_KeyDown(object sender, KeyEventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using RentaLin.Properties;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +29,17 @@ namespace RentaLin.Tests
             Directory.CreateDirectory(Folder);
             WriteScript(Path.Combine(Folder, "xdg-open"), "echo \"$1\" >> \"" + OpenedFile + "\"");
             Environment.SetEnvironmentVariable("PATH", Folder + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        /// <summary>
+        /// The settings of a new user.
+        /// </summary>
+        public static void NewUser()
+        {
+            Settings.Default.ServerUri = "";
+            Settings.Default.DeviceId = "";
+            Settings.Default.WindowLocation = Point.Empty;
+            Settings.Default.DriverInstalled = false;
         }
 
         public static void WriteScript(string path, string line)
@@ -62,6 +75,18 @@ namespace RentaLin.Tests
         }
 
         /// <summary>
+        /// Keeps the settings window's thread answering, as its message loop does in the program.
+        /// </summary>
+        public static void Wait(int milliseconds)
+        {
+            for (int i = 0; i < milliseconds / 50; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
         /// Waits for a dialog other than the settings window, or returns null.
         /// </summary>
         public static Form Dialog(int seconds = 30)
@@ -70,7 +95,7 @@ namespace RentaLin.Tests
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FormSettings) && f.Visible);
                 if (form != null) return form;
-                Thread.Sleep(100);
+                Wait(100);
             }
             return null;
         }
@@ -85,7 +110,7 @@ namespace RentaLin.Tests
             string text = Field<string>(box, "msgbox_text");
             string caption = box.Text;
             box.Invoke((Action)box.Close);
-            Thread.Sleep(200);
+            Wait(500);
             return new[] { text, caption };
         }
 

@@ -10,7 +10,7 @@ namespace RentaLin.Tests
         [Fact]
         public void SettingsWindowShowsAddressAndStandsBottomRightOrInItsSavedPlace()
         {
-            Settings.Default.Reset();
+            Helpers.NewUser();
             using (FormSettings form = new FormSettings())
             {
                 form.Show();

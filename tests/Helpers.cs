@@ -71,7 +71,8 @@ namespace RentaLin.Tests
             string folder = Path.Combine(Path.GetTempPath(), "csp2");
             Directory.CreateDirectory(folder);
             File.WriteAllLines(Path.Combine(folder, "COM3.tmp"), new[] { serial }.Concat(barcodes));
-            File.Copy(Path.Combine(folder, "COM3.tmp"), Path.Combine(folder, "COM3.txt"), true);
+            File.Delete(Path.Combine(folder, "COM3.txt"));
+            File.Move(Path.Combine(folder, "COM3.tmp"), Path.Combine(folder, "COM3.txt"));
         }
 
         /// <summary>

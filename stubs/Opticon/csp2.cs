@@ -3,6 +3,7 @@
 // folder csp2 under the temp folder: its first line is the scanner's serial number, each further line
 // one scanned barcode. Only the members that the program calls are here.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -83,13 +84,18 @@ namespace Opticon
             return File.Exists(PortFile(nComport)) ? File.ReadAllLines(PortFile(nComport)) : null;
         }
 
+        private static IEnumerable<string> Barcodes(string[] lines)
+        {
+            return lines.Skip(1).Select(line => line.Trim()).Where(line => line != "");
+        }
+
         /// <summary>
         /// The number of barcodes in the scanner's memory.
         /// </summary>
         public static int DataAvailable(int nComport)
         {
             string[] lines = Lines(nComport);
-            return lines == null ? 0 : lines.Skip(1).Count(line => line.Trim() != "");
+            return lines == null ? 0 : Barcodes(lines).Count();
         }
 
         /// <summary>
@@ -100,7 +106,7 @@ namespace Opticon
         {
             string[] lines = Lines(nComport);
             if (lines == null) return -1;
-            readLines = lines.Take(1).Concat(lines.Skip(1).Where(line => line.Trim() != "").Select(line => line.Trim())).ToArray();
+            readLines = lines.Take(1).Concat(Barcodes(lines)).ToArray();
             return readLines.Length - 1;
         }
 

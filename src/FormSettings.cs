@@ -156,7 +156,7 @@ namespace RentaLin
         /// companies are fetched first. One company is used directly and several are offered in a
         /// dialog. Cancel stops the whole call, and no company means AddToCart.
         /// </summary>
-        private void AanroepenService()
+        private void AanroepenService(string eandata)
         {
             try
             {
@@ -225,12 +225,17 @@ namespace RentaLin
                                         // Stop verder gaan
                                         doorgaan = false;
                                     }
+                                    companyDialog.Dispose();
                                 }
                                     
                             }
                         }
                     }
-                    catch { }
+                    catch (Exception exc)
+                    {
+                        MessageBox.Show(exc.Message);
+                        doorgaan = false;
+                    }
                 }
                 if (doorgaan)
                 {
@@ -338,8 +343,10 @@ namespace RentaLin
                     // "A;B;".
                     eandata = data.ToString();
                     // The service call runs on its own thread, so the polling callback returns
-                    // without waiting for the web request and the dialogs that follow.
-                    Thread th = new Thread(AanroepenService);
+                    // without waiting for the web request and the dialogs that follow. Each thread
+                    // gets its own copy, so a later scan doesn't replace codes not yet sent.
+                    string teVersturen = eandata;
+                    Thread th = new Thread(() => AanroepenService(teVersturen));
                     th.Start();
                 }
             }
@@ -433,7 +440,7 @@ namespace RentaLin
             // Voeg standaard voorvoegsel aan het adres toe
             if (textBoxServerUri.Text.IndexOf("http://") == -1 && textBoxServerUri.Text.IndexOf("https://") == -1)
             {
-                textBoxServerUri.Text = "http://" + textBoxServerUri.Text;
+                textBoxServerUri.Text = "https://" + textBoxServerUri.Text;
             }
             this.serviceuri = textBoxServerUri.Text;
 

@@ -88,13 +88,14 @@ namespace RentaLin.Tests
         }
 
         /// <summary>
-        /// Waits for a dialog other than the settings window, or returns null.
+        /// Waits for a dialog other than the settings window, of the given type name if one is
+        /// given, or returns null.
         /// </summary>
-        public static Form Dialog(int seconds = 30)
+        public static Form Dialog(int seconds = 30, string typeName = null)
         {
             for (int i = 0; i < seconds * 10; i++)
             {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FormSettings) && f.Visible);
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FormSettings) && f.Visible && (typeName == null || f.GetType().Name == typeName));
                 if (form != null) return form;
                 Wait(100);
             }
@@ -106,7 +107,7 @@ namespace RentaLin.Tests
         /// </summary>
         public static string[] CloseMessage()
         {
-            Form box = Dialog();
+            Form box = Dialog(30, "MessageBoxForm");
             Assert.NotNull(box);
             string text = Field<string>(box, "msgbox_text");
             string caption = box.Text;

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -116,6 +117,21 @@ namespace RentaLin.Tests
             Helpers.Wait(3000);
             Assert.Null(Helpers.Dialog(1));
             Assert.Empty(Helpers.Opened());
+        }
+
+        [Fact]
+        public void ALaterScanWhileTheCompanyIsChosenKeepsTheFirstBarcodes()
+        {
+            Helpers.Scan("CSP2-0001", "8710000000011");
+            CompanyDialog first = (CompanyDialog)Helpers.Dialog();
+            Helpers.Scan("CSP2-0001", "8710000000028", "8710000000035");
+            Helpers.Wait(3000);
+            CompanyDialog second = Application.OpenForms.OfType<CompanyDialog>().Last();
+
+            second.Invoke((Action)Helpers.Field<Button>(second, "buttonOk").PerformClick);
+            Assert.StartsWith("Er zijn 2 artikel(en) herkend", Helpers.CloseMessage()[0]);
+            first.Invoke((Action)Helpers.Field<Button>(first, "buttonOk").PerformClick);
+            Assert.StartsWith("Er zijn 1 artikel(en) herkend", Helpers.CloseMessage()[0]);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace RentaLin.Tests
         }
 
         [Theory]
-        [InlineData("  localhost:5443 ", "http://localhost:5443")]
+        [InlineData("  localhost:5443 ", "https://localhost:5443")]
         [InlineData("https://localhost:5443", "https://localhost:5443")]
         public void ApplyKeepsTheAddressWithAScheme(string typed, string kept)
         {

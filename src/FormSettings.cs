@@ -23,7 +23,6 @@ namespace RentaLin
         private string companyCode = "DORRALIX";
         private string DeviceId = "";
         private string sleutelId = "";
-        private string eandata = String.Empty;
 
         /// <summary>
         /// Running total of barcodes read since start; never reset here.
@@ -341,12 +340,11 @@ namespace RentaLin
                 {
                     // Every barcode is followed by a semicolon, so two codes A and B are sent as
                     // "A;B;".
-                    eandata = data.ToString();
+                    string eandata = data.ToString();
                     // The service call runs on its own thread, so the polling callback returns
                     // without waiting for the web request and the dialogs that follow. Each thread
                     // gets its own copy, so a later scan doesn't replace codes not yet sent.
-                    string teVersturen = eandata;
-                    Thread th = new Thread(() => AanroepenService(teVersturen));
+                    Thread th = new Thread(() => AanroepenService(eandata));
                     th.Start();
                 }
             }

@@ -259,11 +259,11 @@ namespace RentaLin
                         var artikelnummers = document.Root.Elements("ARTIKELEN").Elements().Count();
                         // Articles with a non-empty opmerking count as not found, so 5 articles
                         // with 2 remarks report 3 recognized.
-                        var notFound = document.Root.Element("ARTIKELEN").Elements().Select(artikel => artikel).Where(artikel => !String.IsNullOrEmpty(artikel.Attribute("opmerking").Value)).Count();
+                        var notFound = document.Root.Element("ARTIKELEN").Elements().Where(artikel => !String.IsNullOrEmpty(artikel.Attribute("opmerking").Value)).Count();
                         var verbinding = document.Root.Elements("VERBINDING").First().Value;
                         if (artikelnummers - notFound < 1)
                         {
-                            MessageBox.Show(string.Format("Foutmelding: De gescande barcodes werden niet herkend"));
+                            MessageBox.Show("Foutmelding: De gescande barcodes werden niet herkend");
                         }
                         else
                         {
@@ -284,7 +284,7 @@ namespace RentaLin
         }
         private void UitlezenScanner(int nComport)
         {
-            int nRet = -1; ;
+            int nRet = -1;
             // Buffered data is read first, and a port that only raises DSR is interrogated. If
             // neither holds, nRet stays -1 and the port is dropped from Ports.
             if (csp2.DataAvailable(nComport) > 0)
@@ -395,7 +395,6 @@ namespace RentaLin
         
         private void FormSettings_Load(object sender, EventArgs e)
         {
-            var windowLocation = Settings.Default.WindowLocation;
             this.Location = Settings.Default.WindowLocation;
             // A saved location of (0,0) counts as unset. The form is then placed bottom right on
             // the primary working area, 5 px from the right and 45 px above the bottom.
@@ -404,7 +403,7 @@ namespace RentaLin
                 if (this.Location.Y == 0)
                 {
                     Rectangle workingArea = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
-                    this.Location = new Point(workingArea.Width - this.Width - 5, System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height - this.Height - 45);
+                    this.Location = new Point(workingArea.Width - this.Width - 5, workingArea.Height - this.Height - 45);
                 }
             }
 
@@ -454,7 +453,7 @@ namespace RentaLin
         private void buttonInstallDrivers_Click(object sender, EventArgs e)
         {
             Process.Start(@"USB Drivers Installer.exe");
-            MessageBox.Show(string.Format("De installatie van de drivers zijn gestart." + Environment.NewLine + "Zodra de drivers zijn geinstalleerd kunt u de applicatie opnieuw starten."));
+            MessageBox.Show("De installatie van de drivers zijn gestart." + Environment.NewLine + "Zodra de drivers zijn geinstalleerd kunt u de applicatie opnieuw starten.");
             // The app exits right after starting the installer, and the user is told to restart it
             // afterwards.
             Application.Exit();

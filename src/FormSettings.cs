@@ -248,11 +248,11 @@ namespace RentaLin
                     }
                     XDocument document = XDocument.Parse(resultaat);
 
-                    var localname1 = document.Root.Elements().First().Name.LocalName;
-                    if (localname1 == "FOUTMELDING")
+                    var localname = document.Root.Elements().First().Name.LocalName;
+                    if (localname == "FOUTMELDING")
                     {
                         var message = document.Root.Elements().First().LastAttribute.Value;
-                        MessageBox.Show(message, Application.ProductName + " - " + localname1.First().ToString().ToUpper() + localname1.Substring(1).ToLower());
+                        MessageBox.Show(message, Application.ProductName + " - " + localname.First().ToString().ToUpper() + localname.Substring(1).ToLower());
                     }
                     else
                     {

@@ -61,7 +61,7 @@ namespace RentaLin
             this.trayMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.trayMenuSettings,
             this.trayMenuExit});
-            this.trayMenu.Name = "contextMenuStrip1";
+            this.trayMenu.Name = "trayMenu";
             this.trayMenu.Size = new System.Drawing.Size(136, 48);
             // 
             // trayMenuSettings
